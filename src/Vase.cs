@@ -26,6 +26,7 @@ public class Vase : MonoBehaviour {
     private void OnReset(int dayNumber) {
         this.currentStatus = Status.Idle;
         this.transform.position = this.initialPosition;
+        this.transform.rotation = Quaternion.identity;
         // The vase shows and reacts only from day six onward; earlier days hide its mesh and every
         // trigger ignores the player.
         this.isEnabled = dayNumber >= 6;
@@ -109,10 +110,11 @@ public class Vase : MonoBehaviour {
     }
 
     private void Update() {
-        // A click repairs it in any state but Idle, restoring position and counting one action on
-        // the job.
+        // A click repairs it in any state but Idle, restoring position and rotation and counting one
+        // action on the job.
         if (this.hasMouseControl && this.isCloseEnough && this.currentStatus != Status.Idle && Input.GetMouseButtonUp(0)) {
             this.transform.position = this.initialPosition;
+            this.transform.rotation = Quaternion.identity;
             this.currentStatus = Status.Idle;
             GameObject.Find("JobSentinel").GetComponent<JobList>().DidAction(jobId);
             ShowHint();
