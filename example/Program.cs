@@ -37,12 +37,13 @@ public static class Program
 		float x, y;
 		int frames;
 		GameObject target = words.Length == 2 ? GameObject.Find(words[1]) : null;
+		ClickMenu button = target?.GetComponent<ClickMenu>();
 		if (words[0] == "mouse" && words.Length == 3 && float.TryParse(words[1], out x) && float.TryParse(words[2], out y))
 			Input.mousePosition = new Vector3(x, y, 0);
 		else if (words[0] == "mouse" && target != null && Camera.main != null)
 			Input.mousePosition = Camera.main.WorldToScreenPoint(target.transform.position);
-		else if (words[0] == "press" && target != null && target.GetComponent<ClickMenu>() != null)
-			Click(target.GetComponent<ClickMenu>());
+		else if (words[0] == "press" && button != null)
+			Click(button);
 		else if (words[0] == "press" && words.Length == 2)
 			return words[1] + " is not a button that is shown\n";
 		else if (words[0] == "click" && words.Length == 1)
