@@ -265,7 +265,6 @@ public static class Program
 		frontDoorLock.day = day;
 		LightSwitch frontDoor = Furniture("FrontDoor", 35, 2).AddComponent<LightSwitch>();
 		frontDoor.litObject = frontDoorLock.gameObject;
-		frontDoor.blocker = new GameObject("FrontDoorBlocker").AddComponent<Blocker>();
 		frontDoor.jobIdOn = "LockDoor";
 		frontDoor.jobIdOff = "";
 		frontDoor.switchedOn = switchedOn;

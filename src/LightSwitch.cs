@@ -84,7 +84,8 @@ public class LightSwitch : MonoBehaviour
 	{
 		if (lamp != null)
 			lamp.intensity = 0;
-		blocker.SetBlocked(true, this.gameObject);
+		if (blocker != null)
+			blocker.SetBlocked(true, this.gameObject);
 	}
 
 	void Start()
