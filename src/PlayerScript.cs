@@ -144,6 +144,8 @@ public class PlayerScript : MonoBehaviour {
 		else
 		{
 			soundTrackIntense.enabled = false;
+			if (currentStatus == Status.Skulking)
+				currentStatus = Status.Idling;
 		}
 	}
 

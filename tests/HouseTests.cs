@@ -43,6 +43,8 @@ public class HouseTests : HouseTest
 		Player.ModifyStress(10);
 		Assert.True(intense.enabled);
 		Assert.Equal(PlayerScript.Status.Skulking, Player.CurrentStatus);
+		Player.ModifyStress(-5);
+		Assert.Equal(PlayerScript.Status.Idling, Player.CurrentStatus);
 		Player.ModifyStress(90);
 		Assert.Equal("Stress: 100.0", Stress);
 		Assert.Equal(PlayerScript.Status.Collapsing, Player.CurrentStatus);
