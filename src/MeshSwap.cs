@@ -123,7 +123,7 @@ public class MeshSwap : MonoBehaviour
 			interactionTimer -= Time.fixedDeltaTime;
 			// Fires once: the timer is pinned at 0, which stops further countdown and reopens
 			// clicks.
-			if (interactionTimer < 0f)
+			if (interactionTimer <= 0f)
 			{
 				interactionTimer = 0f;
 				mesh1.GetComponentInChildren<MeshRenderer>().enabled = false;

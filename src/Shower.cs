@@ -108,7 +108,7 @@ public class Shower : MonoBehaviour
 		{
 			interactionTimer -= Time.fixedDeltaTime;
 			// Completion runs once because the timer is pinned at 0.
-			if (interactionTimer < 0f)
+			if (interactionTimer <= 0f)
 			{
 				interactionTimer = 0f;
 				playerScript.FinishInteracting();

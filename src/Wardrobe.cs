@@ -102,7 +102,7 @@ public class Wardrobe : MonoBehaviour {
             interactionTimer -= Time.fixedDeltaTime;
             // An overshoot is clamped to zero so the change runs once and the wardrobe stays used
             // for the day.
-            if (interactionTimer < 0) {
+            if (interactionTimer <= 0) {
                 interactionTimer = 0;
 
                 playerScript.ChangeClothes();

@@ -24,6 +24,7 @@ public abstract class HouseTest
 	protected static void StartDay(int number)
 	{
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		Time.fixedDeltaTime = 0.02f;
 		Program.Load(1);
 		Do("wait 1", "press TitleContinue", "press StoryContinue");
 		for (int day = 1; day < number; day++)

@@ -132,6 +132,15 @@ public class HouseTests : HouseTest
 		Restart();
 		Assert.True(Shows("Dishes/DishesDirty"));
 		Assert.False(Shows("Dishes/DishesClean"));
+
+		// A fixed step that divides the two seconds exactly brings the timer to zero.
+		Time.fixedDeltaTime = 0.25f;
+		GoTo("Dishes");
+		Do("click", "wait 9");
+		Assert.True(Shows("Dishes/DishesClean"));
+		GoTo("Shower");
+		Do("click", "wait 9");
+		Assert.Equal(PlayerScript.Status.Idling, Player.CurrentStatus);
 	}
 
 	[Fact]
@@ -158,6 +167,7 @@ public class HouseTests : HouseTest
 		Assert.Equal(1, Jobs.Single(j => j.Type == "Wardrobe").CompletedCount);
 
 		Restart();
+		Time.fixedDeltaTime = 0.25f;
 		Assert.Equal(0, Find<Light>("BedroomLamp").intensity);
 		Assert.True(Shows("Wardrobe/WardrobeFull"));
 		GoTo("BedroomSwitch");
