@@ -160,7 +160,7 @@ public class PlayerScript : MonoBehaviour {
 	void Start()
 	{
         targetPosition = transform.position;
-		Camera.main.transform.position = new Vector3(transform.position.x, Camera.main.transform.position.y, transform.position.z - 10);
+		Camera.main.transform.position = new Vector3(transform.position.x, Camera.main.transform.position.y, transform.position.z - zCameraOffset);
 		this.GetComponentInChildren<SkinnedMeshRenderer>().material = clothes0;
 	}
 	
