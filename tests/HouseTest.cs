@@ -9,6 +9,13 @@ using Xunit;
 /// <summary>Drives the house as the example builds it, through the example's own commands.</summary>
 public abstract class HouseTest
 {
+	/// <summary>Each test starts from the engine's fixed step and reads numbers the invariant way.</summary>
+	protected HouseTest()
+	{
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		Time.fixedDeltaTime = 0.02f;
+	}
+
 	protected static void Do(params string[] commands)
 	{
 		foreach (string command in commands)
@@ -23,8 +30,6 @@ public abstract class HouseTest
 	/// <summary>The house at the start of a day, reached through the title and each earlier day's diary.</summary>
 	protected static void StartDay(int number)
 	{
-		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-		Time.fixedDeltaTime = 0.02f;
 		Program.Load(1);
 		Do("wait 1", "press TitleContinue", "press StoryContinue");
 		for (int day = 1; day < number; day++)
